@@ -3,8 +3,8 @@ using UnityEngine;
 namespace UGUIExt
 {
     /// <summary>
-    /// Lets a child keep a reference to the ViewStack that switches it. ViewStack never sets it
-    /// itself.
+    /// Lets a child keep a reference to the ViewStack that switches it. ViewStack.AddChild sets
+    /// it on the child's component that implements this.
     /// </summary>
     public interface IStackChild
     {

@@ -1,5 +1,4 @@
 using Libs.Managers;
-using Libs.ObjectPool;
 using Libs.Res;
 using Libs.Threads;
 using System.Collections.Generic;

@@ -34,6 +34,11 @@ namespace UGUIExt
         public void AddChild(GameObject child)
         {
             _list.Add(child);
+            IStackChild stackChild = child.GetComponent<IStackChild>();
+            if (stackChild != null)
+            {
+                stackChild.parent = this;
+            }
         }
 
         public void ChangeStack(string name)
