@@ -1,4 +1,3 @@
-using UGUIExt;
 using Xunit;
 
 namespace UGUIExt.Tests

@@ -10,6 +10,11 @@ namespace UGUIExt.Tests
             public ViewStack parent { set; get; }
         }
 
+        private static bool[] Active(GameObject[] views)
+        {
+            return System.Array.ConvertAll(views, view => view.activeSelf);
+        }
+
         [Fact]
         public void ChangeStack_ShowsOnlyTheChosenChild()
         {
@@ -21,13 +26,13 @@ namespace UGUIExt.Tests
             }
 
             stack.ChangeStack("shop");
-            Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(views, v => v.activeSelf));
+            Assert.Equal(new[] { false, true, false }, Active(views));
             stack.ChangeStack("missing");
-            Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(views, v => v.activeSelf));
+            Assert.Equal(new[] { false, true, false }, Active(views));
             stack.ChangeStack(2);
-            Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(views, v => v.activeSelf));
+            Assert.Equal(new[] { false, false, true }, Active(views));
             stack.ChangeStack(-1);
-            Assert.Equal(new[] { false, false, false }, System.Array.ConvertAll(views, v => v.activeSelf));
+            Assert.Equal(new[] { false, false, false }, Active(views));
         }
 
         [Fact]
